@@ -8,15 +8,11 @@ using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Input;
 using ReflectionStudio.Components.UserControls;
-using ReflectionStudio.Core.Configurations;
-using ReflectionStudio.Core.Configurations.Settings;
 using ReflectionStudio.Core.Database;
 using ReflectionStudio.Core.Enums;
 using ReflectionStudio.Core.Events;
 using ReflectionStudio.Core.Helpers;
-using ReflectionStudio.Adapters;
 using ReflectionStudio.Core;
-using ReflectionStudio.Repositories;
 
 using ExcelX.ExcelLib;
 using Excel = Microsoft.Office.Interop.Excel;

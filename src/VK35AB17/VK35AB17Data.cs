@@ -6,14 +6,11 @@ using System.Data;
 using System.Data.OracleClient;
 using System.Windows.Controls;
 
-using ReflectionStudio.Adapters;
 using ReflectionStudio.Core;
 using ReflectionStudio.Core.Helpers;
-using ReflectionStudio.Core.Configurations;
 using ReflectionStudio.Core.Database;
 using ReflectionStudio.Core.Enums;
 using ReflectionStudio.Core.Events;
-using ReflectionStudio.Repositories;
 
 namespace WPFExcelReport
 {

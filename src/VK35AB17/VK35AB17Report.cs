@@ -5,10 +5,8 @@ using System.Data;
 
 using ExcelX.ExcelLib;
 using ExcelX.ExcelTabularReport;
-using ReflectionStudio.Adapters;
 using ReflectionStudio.Core;
 using ReflectionStudio.Core.Events;
-using ReflectionStudio.Repositories;
 
 using System.Windows;
 

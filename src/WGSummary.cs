@@ -1,0 +1,6 @@
+namespace WPFExcelReport
+{
+    public class WGSummary
+    {
+    }
+}
