@@ -19,7 +19,6 @@ namespace WPFExcelReport
         }
 
         public BaseFunction(Dictionary<string, object> DicGlobalPara)
-            : this()
         {
             exAgent = new ExcelAgent();
         }

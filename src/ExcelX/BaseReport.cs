@@ -17,7 +17,6 @@ namespace ExcelX.ExcelTabularReport
         }
 
         public BaseReport(Dictionary<string, object> dicParamater)
-            : this()
         {
         }
 

@@ -25,7 +25,6 @@ namespace ExcelX.ExcelLib
             {
                 workbook = new HSSFWorkbook(stream);
             }
-            sheet = workbook.GetSheetAt(workbook.ActiveSheetIndex);
         }
 
         public void CreateNewSheet(string file, string templateSheet, string newSheetName, string option1, string option2)

@@ -2,8 +2,6 @@
 using System;
 using System.Windows;
 using System.Windows.Input;
-using ReflectionStudio.Core.Enums;
-using ReflectionStudio.Core.Events;
 
 namespace ReflectionStudio.Core.Helpers
 {
@@ -17,7 +15,6 @@ namespace ReflectionStudio.Core.Helpers
             this.element = element;
             cursor = element.Cursor;
             element.Cursor = Cursors.Wait;
-            EventDispatcher.Instance.RaiseStatus(message, StatusEventType.StartProgress);
         }
 
         public void Dispose()
