@@ -75,17 +75,17 @@ public class VK35AB17Tests
         return report;
     }
 
-    // _app's type is an embedded interop type, which another assembly can't name.
-    private static bool ExcelShown(VK35AB17Report report)
+    private static Microsoft.Office.Interop.Excel.Application Excel(VK35AB17Report report)
     {
-        object app = typeof(ExcelAgent).GetField("_app").GetValue(report.exAgent);
-        return (bool)app.GetType().GetProperty("Visible").GetValue(app);
+        return (Microsoft.Office.Interop.Excel.Application)typeof(ExcelAgent).GetField("_app").GetValue(report.exAgent);
     }
 
     [Fact]
     public void ExcelFillsTheNewSheetFromRow3AndHidesTheZeroRows()
     {
-        Assert.False(ExcelShown(Report("JustExcel")));
+        Microsoft.Office.Interop.Excel.Application excel = Excel(Report("JustExcel"));
+        Assert.False(excel.Visible);
+        Assert.False(excel.Running);
         HSSFWorkbook book;
         using (FileStream stream = File.OpenRead(@"Planning\01-12-1原料需求.xls"))
             book = new HSSFWorkbook(stream);
@@ -108,8 +108,10 @@ public class VK35AB17Tests
     [Fact]
     public void PrintSendsTheFileToThePrinterAndPreviewShowsExcel()
     {
-        Report("DirectPrint");
+        Assert.False(Excel(Report("DirectPrint")).Running);
         Assert.Equal(new[] { @"Planning\01-12-1原料需求.xls" }, Printer.Printed);
-        Assert.True(ExcelShown(Report("OpenExcel")));
+        Microsoft.Office.Interop.Excel.Application excel = Excel(Report("OpenExcel"));
+        Assert.True(excel.Visible && excel.Running);
+        Assert.Equal(new[] { @"Planning\01-12-1原料需求.xls" }, (List<string>)excel.Workbooks);
     }
 }

@@ -21,16 +21,21 @@ namespace ExcelX.ExcelTabularReport
         }
 
         /// <summary>
-        /// Saves the workbook (.xls), then prints it (DirectPrint) or shows Excel (OpenExcel);
-        /// for JustExcel the saved file is the result.
+        /// Saves the workbook (.xls), then prints it (DirectPrint) or opens it in Excel and shows it
+        /// (OpenExcel); for JustExcel the saved file is the result. Excel is quit unless it shows the file.
         /// </summary>
         public virtual void WriteExcelReport(string fileType)
         {
             string file = exAgent.Save();
             if (PrintType == "DirectPrint")
                 Printer.Print(file);
-            else if (PrintType == "OpenExcel")
+            if (PrintType == "OpenExcel")
+            {
+                exAgent._app.Workbooks.Open(file);
                 exAgent._app.Visible = true;
+            }
+            else
+                exAgent._app.Quit();
         }
     }
 }

@@ -29,6 +29,36 @@ namespace Microsoft.Office.Interop.Excel {
             [param: In]
             set;
         }
+
+        /// <summary>
+        /// 打开的工作簿。
+        /// </summary>
+        Workbooks Workbooks
+        {
+            [DispId(572)]
+            get;
+        }
         #endregion
+
+        /// <summary>
+        /// 退出应用程序。
+        /// </summary>
+        [DispId(302)]
+        void Quit();
+    }
+
+    /// <summary>
+    ///  Workbooks
+    /// </summary>
+    [ComImport()]
+    [TypeIdentifier()]
+    [Guid("000208DB-0000-0000-C000-000000000046")]
+    public interface Workbooks {
+
+        /// <summary>
+        /// 打开工作簿文件。
+        /// </summary>
+        [DispId(1923)]
+        void Open([In] string Filename);
     }
 }
