@@ -43,13 +43,13 @@ namespace WPFExcelReport
             columns.Add("GSCBEZ");
         }
         
-        public void FillInExcelData(ArrayList columns, DataSet setSoruce, int xStart = 2, int yStart = 1)
+        public void FillInExcelData(ArrayList columns, DataSet setSource, int xStart = 2, int yStart = 1)
         {
             try
             {
                 int iXPosition = xStart;
                 int iYPosition = yStart;
-                DataTable TabularData = setSoruce.Tables["VK35AB17"];
+                DataTable TabularData = setSource.Tables["VK35AB17"];
 
                 foreach (DataRow dwRow in TabularData.Rows)
                 {
