@@ -99,7 +99,7 @@ namespace WPFExcelReport
                 this.setUI.AcceptChanges();
              
                 string  KRS = this.txtKRS.Text.Trim();
-                string  LFD = m_Data.Right("000000"+this.txtLFD.Text.Trim(),6); ;
+                string  LFD = m_Data.Right("000000"+this.txtLFD.Text.Trim(),6);
                 string  POS = m_Data.Right("000" + this.txtPOS.Text.Trim(), 3);
                 string  ART = this.txtArt.Text.Trim();
                 string  VAR = this.txtVar.Text.Trim();
@@ -117,7 +117,7 @@ namespace WPFExcelReport
                 {
                     setResult = m_Data.BuildWBBST(dwUI);
                     this.setUI.Merge(setResult);
-                    totalrecord = (this.setUI.ABPOS as DataTable).Rows.Count;
+                    totalrecord = this.setUI.ABPOS.Rows.Count;
                     this.MasterDg.DataContext = this.setUI.Tables["VK35AB17"];
                 }
             }
@@ -169,8 +169,7 @@ namespace WPFExcelReport
         {
             try
             {
-                string printtype = "JustExcel";
-                this.GenerateReport(printtype);
+                this.GenerateReport("JustExcel");
             }
             catch (Exception ex)
             {
@@ -180,14 +179,12 @@ namespace WPFExcelReport
 
         private void btnPrint_Click(object sender, RoutedEventArgs e)
         {
-            string printtype = "DirectPrint";
-            GenerateReport(printtype);
+            GenerateReport("DirectPrint");
         }
 
         private void btnPrintPreview_Click(object sender, RoutedEventArgs e)
         {
-            string printtype = "OpenExcel";
-            GenerateReport(printtype);
+            GenerateReport("OpenExcel");
             
         }
 
@@ -197,7 +194,7 @@ namespace WPFExcelReport
             string KRS = this.txtKRS.Text.Trim();
             string LFD = this.txtLFD.Text.Trim();
             string POS = this.txtPOS.Text.Trim();
-            string ORDERNO = KRS + "-" + LFD + "-" + POS; ;
+            string ORDERNO = KRS + "-" + LFD + "-" + POS;
 
             using (LongOperation op = new LongOperation(this, "读取符合条件的记录"))
             {
